@@ -29,9 +29,8 @@ namespace BeldeVel
         public DALVEVIK_AcqSettingConfigurationInfo()
         {
             ListChannelNameGain = new List<DALVEVIK_ChannelNameGainInfo>();
-            // Cast from 0, so this is the CytometerTriggerLogic member whose value is zero, or an
-            // unnamed zero if there is none.
-            TriggerLogic = 0;
+            // An empty trigger logic: no channel names, logic None and manual thresholds.
+            TriggerLogic = new CytometerTriggerLogic();
             PrimaryManuThreshold = 0;
             PrimaryAutoThreshold = 0;
             SecondaryManuThreshold = 0;
