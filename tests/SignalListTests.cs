@@ -11,13 +11,6 @@ namespace BeldeVel.Tests
 {
     public class SignalListTests
     {
-        private static string Signals(CytometerInfo info)
-        {
-            return string.Join(" ", info.ListSignal.Select(s =>
-                s.ChannelSignalType == EnumChannelSignalType.ChannelHeight ? s.ChannelName + ".H" :
-                s.ChannelSignalType == EnumChannelSignalType.ChannelArea ? s.ChannelName + ".A" : s.SignalName));
-        }
-
         [Fact]
         public void BuildsHeightAndAreaOfUsableChannelsThenWidthAndTime()
         {
@@ -28,7 +21,7 @@ namespace BeldeVel.Tests
 
             info.UpdateListSignal(false);
 
-            Assert.Equal("FSC.H FSC.A SSC.H SSC.A FL1.H FL1.A SSC-Width Time", Signals(info));
+            Assert.Equal("FSC.H FSC.A SSC.H SSC.A FL1.H FL1.A SSC-Width Time", TestData.Signals(info));
             Assert.Equal("CD4", info.ListSignal[5].Label);
             Assert.Equal("", info.ListSignal[0].Label);
             Assert.Equal(EnumChannelDefine.HWIDTH, info.ListSignal[6].ChannelID);
@@ -40,17 +33,17 @@ namespace BeldeVel.Tests
         {
             CytometerInfo info = TestData.NewInfo();
             info.UpdateListSignal();
-            Assert.Equal("FSC-Width Time", Signals(info));
+            Assert.Equal("FSC-Width Time", TestData.Signals(info));
 
             info.UpdateListSignal(false);
             info.ListSignal.RemoveAll(s => s.ChannelSignalType == EnumChannelSignalType.ChannelArea);
             info.UpdateListSignal(true);
-            Assert.Equal("FSC.H SSC.H FL1.H FL2.H FSC-Width Time", Signals(info));
+            Assert.Equal("FSC.H SSC.H FL1.H FL2.H FSC-Width Time", TestData.Signals(info));
 
             info.UpdateListSignal(false);
             info.ListSignal.RemoveAll(s => s.ChannelSignalType == EnumChannelSignalType.ChannelHeight);
             info.UpdateListSignal();
-            Assert.Equal("FSC.A SSC.A FL1.A FL2.A FSC-Width Time", Signals(info));
+            Assert.Equal("FSC.A SSC.A FL1.A FL2.A FSC-Width Time", TestData.Signals(info));
         }
 
         [Fact]
@@ -63,7 +56,7 @@ namespace BeldeVel.Tests
 
             info.SynchronizeListSignal();
 
-            Assert.Equal("FSC.H FSC.A SSC.H SSC.A FL1.H FL1.A FL2.H FL2.A FSC-Width Time", Signals(info));
+            Assert.Equal("FSC.H FSC.A SSC.H SSC.A FL1.H FL1.A FL2.H FL2.A FSC-Width Time", TestData.Signals(info));
             Assert.Equal(new[] { "", "", "", "", "", "", "CD8", "CD8", null, null }, info.ListSignal.Select(s => s.Label));
         }
     }

@@ -59,6 +59,14 @@ namespace BeldeVel.Tests
             return trigger;
         }
 
+        /// <summary>The signal list as "FSC.H FSC.A ... FSC-Width Time".</summary>
+        public static string Signals(CytometerInfo info)
+        {
+            return string.Join(" ", info.ListSignal.Select(s =>
+                s.ChannelSignalType == EnumChannelSignalType.ChannelHeight ? s.ChannelName + ".H" :
+                s.ChannelSignalType == EnumChannelSignalType.ChannelArea ? s.ChannelName + ".A" : s.SignalName));
+        }
+
         public static T RoundTrip<T>(T value)
         {
             return (T)Load(Save(value, new BinaryFormatter()));
