@@ -1433,7 +1433,10 @@ namespace BeldeVel
                     }
                 }
 
-                if (channelTubeInfo.FluorescenceNames.Count != channelWork.FluorescenceNames.Count)
+                // A null dye-name list counts as an empty one.
+                List<string> namesTube = channelTubeInfo.FluorescenceNames ?? new List<string>();
+                List<string> namesWork = channelWork.FluorescenceNames ?? new List<string>();
+                if (namesTube.Count != namesWork.Count)
                 {
                     return false;
                 }
@@ -1442,9 +1445,9 @@ namespace BeldeVel
                 // with ";" and comparing ignoring case. {"PE", "fitc"} gives "fitc;PE;" and
                 // {"FITC", "pe"} gives "FITC;pe;", which compare equal. Duplicates count, so {"A",
                 // "A"} differs from {"A", "B"}.
-                List<string> listNameTube = new List<string>(channelTubeInfo.FluorescenceNames);
+                List<string> listNameTube = new List<string>(namesTube);
                 listNameTube.Sort(CompareStringNoCase);
-                List<string> listNamteWork = new List<string>(channelWork.FluorescenceNames);
+                List<string> listNamteWork = new List<string>(namesWork);
                 listNamteWork.Sort(CompareStringNoCase);
 
                 string strNameTube = string.Empty;

@@ -76,6 +76,9 @@ namespace BeldeVel.Tests
             tube.ListChannels[2].FluorescenceNames = new List<string> { "gfp", "Fitc" };
             Assert.True(instrument.IsSameAllChannelsOfCytometer(tube));
             Assert.True(instrument.IsSameDetectorConfiguration(tube));
+            instrument.ListChannels[0].FluorescenceNames = null;
+            tube.ListChannels[0].FluorescenceNames = null;
+            Assert.True(instrument.IsSameAllChannelsOfCytometer(tube));
 
             tube.ListChannels[3].UseFluorescence = false;
             Assert.False(instrument.IsSameAllChannelsOfCytometer(tube));

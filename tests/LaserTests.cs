@@ -53,6 +53,7 @@ namespace BeldeVel.Tests
             Assert.Equal(40, laser.GetLowValue(12.5f));
             Assert.Equal(248, laser.GetHighValue(155f));
             Assert.Equal(0, laser.GetLowValue(-5f));
+            Assert.Equal(224, new DALVEVIK_Laser().GetHighValue(10f));
         }
 
         [Fact]

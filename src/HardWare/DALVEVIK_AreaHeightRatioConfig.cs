@@ -18,7 +18,7 @@ namespace BeldeVel.HardWare
 		private const float CONST_FLOAT_Default_Ratio = 1.0f;
 
 		/// <summary>
-		/// GetRatio and SetRatio take m_SynObj around every read and write of this table.
+		/// GetRatio, SetRatio and Save take m_SynObj around every read and write of this table.
 		/// </summary>
 		private static Dictionary<int, float> m_DicADIDToRatio = new Dictionary<int, float>();
         public static string FilePath
@@ -98,7 +98,10 @@ namespace BeldeVel.HardWare
 				using (FileStream fs = File.Open(FilePath, FileMode.OpenOrCreate))
 				{
 					IFormatter f = new BinaryFormatter();
-					f.Serialize(fs, m_DicADIDToRatio);
+					lock (m_SynObj)
+					{
+						f.Serialize(fs, m_DicADIDToRatio);
+					}
 					fs.Close();
 				}
 			}

@@ -486,13 +486,14 @@ namespace BeldeVel.HardWare
 				fHigh = Frequency_mA[ nLength - 1 ];
 			}
 
-			if ( nTo - nFrom != 0 )
+			// A segment with no digital step or no current step returns the lower digital value.
+			if ( nTo - nFrom != 0 && fHigh - fLow != 0 )
 			{
 				// For example, 15 mA between 32 (10 mA) and 48 (20 mA) gives 32 + 16 * 5 / 10 =
-				// 40. The & 0xFC then clears the low two bits, so 43 becomes 40. It also keeps
-				// only the low eight bits, so 260 becomes 4. Exact table matches skip this mask.
+				// 40. The & 0xFC then clears the low two bits, so 43 becomes 40. Values above 255
+				// are first held at 255, so 260 becomes 252. Exact table matches skip this mask.
 				nValue = (int)( nFrom + ( ( ( nTo - nFrom ) ) * ( fFrequency_mA - fLow ) / (fHigh - fLow ) ) );
-				nValue = nValue & 0XFC; 
+				nValue = Math.Min( nValue , 0xFF ) & 0XFC; 
 			}
 			else
 			{
