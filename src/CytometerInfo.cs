@@ -711,11 +711,9 @@ namespace BeldeVel
 
 
         /// <summary>
-        /// Looks only at area and height entries and ignores width and time. The flag named
-        /// containHeight is set by area signals and containArea by height signals, and the branches
-        /// below are arranged to match. So a list with only height signals yields HeightOnly, and a
-        /// list with only area signals yields AreaOnly. An empty list, or one holding only width
-        /// and time, yields None.
+        /// Looks only at area and height entries and ignores width and time. A list with only
+        /// height signals yields HeightOnly, and a list with only area signals yields AreaOnly. An
+        /// empty list, or one holding only width and time, yields None.
         /// </summary>
         private ContainSignalType CheckContainSignalType(List<SignalInfo> listSignal)
         {
@@ -726,11 +724,11 @@ namespace BeldeVel
             {
                 if (signalInfo.ChannelSignalType == EnumChannelSignalType.ChannelArea)
                 {
-                    containHeight = true;
+                    containArea = true;
                 }
                 else if (signalInfo.ChannelSignalType == EnumChannelSignalType.ChannelHeight)
                 {
-                    containArea = true;
+                    containHeight = true;
                 }
             }
 
@@ -738,13 +736,11 @@ namespace BeldeVel
             {
                 return ContainSignalType.AreaAndHeight;
             }
-            else if (containArea 
-                && !containHeight)
+            else if (containHeight && !containArea)
             {
                 return ContainSignalType.HeightOnly;
             }
-            else if (!containArea 
-                && containHeight)
+            else if (!containHeight && containArea)
             {
                 return ContainSignalType.AreaOnly;
             }
