@@ -859,21 +859,19 @@ namespace BeldeVel
                 }
             }
 
-            SignalInfo channelHeight;
-            channelHeight = new SignalInfo();
+            SignalInfo width = new SignalInfo();
             // Width is a single signal, not one per channel. Its name is WidthChannelName plus
             // "-Width", for example "FSC-Width"; a null WidthChannelName gives just "-Width". The
             // range is fixed at 0 to 10000.
-            channelHeight.ChannelID = EnumChannelDefine.HWIDTH;
-            channelHeight.ChannelName = string.Empty;
-            channelHeight.SignalName = WidthChannelName + "-Width";
-            channelHeight.ChannelSignalType = EnumChannelSignalType.ChannelWidth;
-            channelHeight.RangeDeviceMin = 0;
-            channelHeight.RangeDeviceMax = 10000;
-            ListSignal.Add(channelHeight);
+            width.ChannelID = EnumChannelDefine.HWIDTH;
+            width.ChannelName = string.Empty;
+            width.SignalName = WidthChannelName + "-Width";
+            width.ChannelSignalType = EnumChannelSignalType.ChannelWidth;
+            width.RangeDeviceMin = 0;
+            width.RangeDeviceMax = 10000;
+            ListSignal.Add(width);
 
-            SignalInfo time;
-            time = new SignalInfo();
+            SignalInfo time = new SignalInfo();
             // Time always comes last, with a fixed range of 0 to 900000000 that does not depend on
             // TimeScale.
             time.ChannelID = EnumChannelDefine.TIME;
@@ -1154,11 +1152,10 @@ namespace BeldeVel
                     // example, a source channel "FITC" that matched the dye FITC of "FL1" turns
                     // FL1 into "FITC" with FL1's ID, and FindChannel("FL1") then finds it only if
                     // "FL1" is among its dye names.
-                    DALVEVIK_Signal_RDC.Channel channelType;
-                    channelType = new DALVEVIK_Signal_RDC.Channel();
-                    channelType.ChannelID = cytometerChannel.Channel.ChannelID;
-                    channelType.ChannelName = cytometerChannelSrc.Channel.ChannelName;
-                    cytometerChannel.Channel = channelType;
+                    Channel channel = new Channel();
+                    channel.ChannelID = cytometerChannel.Channel.ChannelID;
+                    channel.ChannelName = cytometerChannelSrc.Channel.ChannelName;
+                    cytometerChannel.Channel = channel;
 
                     listCytometerChannel.Add(cytometerChannel);
                 }
@@ -1256,14 +1253,14 @@ namespace BeldeVel
                             return false;
                         }
 
-                        foreach (string streName in channelTubeInfo.FluorescenceNames)
+                        foreach (string strName in channelTubeInfo.FluorescenceNames)
                         {
                             // This test compares names case-sensitively, unlike the overload
                             // below. A dye name that differs from the channel name only in case is
                             // therefore looked up, but it resolves to the same channel and passes.
-                            if (channelTubeInfo.Channel.ChannelName != streName)
+                            if (channelTubeInfo.Channel.ChannelName != strName)
                             {
-                                CytometerChannel channelWorkF = FindChannel(streName);
+                                CytometerChannel channelWorkF = FindChannel(strName);
                                 if (channelWorkF != null)
                                 {
                                     if (channelWorkF != channelWork)
@@ -1340,12 +1337,12 @@ namespace BeldeVel
                             TubeToSys[channelTubeInfo].Add(channelWork);
                             SysToTube[channelWork].Add(channelTubeInfo);
 
-                            foreach (string streName in channelTubeInfo.FluorescenceNames)
+                            foreach (string strName in channelTubeInfo.FluorescenceNames)
                             {
-                                if (!string.Equals(channelTubeInfo.Channel.ChannelName, streName,
+                                if (!string.Equals(channelTubeInfo.Channel.ChannelName, strName,
                                     StringComparison.OrdinalIgnoreCase))
                                 {
-                                    CytometerChannel channelWorkF = FindChannel(streName);
+                                    CytometerChannel channelWorkF = FindChannel(strName);
                                     if (channelWorkF != null)
                                     {
                                         if (channelWorkF != channelWork)
@@ -1443,19 +1440,19 @@ namespace BeldeVel
                 // "A"} differs from {"A", "B"}.
                 List<string> listNameTube = new List<string>(namesTube);
                 listNameTube.Sort(CompareStringNoCase);
-                List<string> listNamteWork = new List<string>(namesWork);
-                listNamteWork.Sort(CompareStringNoCase);
+                List<string> listNameWork = new List<string>(namesWork);
+                listNameWork.Sort(CompareStringNoCase);
 
                 string strNameTube = string.Empty;
-                foreach (var streName in listNameTube)
+                foreach (var strName in listNameTube)
                 {
-                    strNameTube = strNameTube + streName + ";";
+                    strNameTube = strNameTube + strName + ";";
                 }
 
                 string strNameWork = string.Empty;
-                foreach (var streName in listNamteWork)
+                foreach (var strName in listNameWork)
                 {
-                    strNameWork = strNameWork + streName + ";";
+                    strNameWork = strNameWork + strName + ";";
                 }
 
                 if (!string.Equals(strNameTube, strNameWork, StringComparison.OrdinalIgnoreCase))
@@ -1481,9 +1478,9 @@ namespace BeldeVel
             }
 
             List<string> listChannelNameUse = new List<string>();
-            foreach (string streName in listNames)
+            foreach (string strName in listNames)
             {
-                listChannelNameUse.Add(streName.ToLower());
+                listChannelNameUse.Add(strName.ToLower());
             }
 
             if (listChannelNameWork.Count != listChannelNameUse.Count)
@@ -1491,9 +1488,9 @@ namespace BeldeVel
                 return false;
             }
 
-            foreach (string streName in listChannelNameUse)
+            foreach (string strName in listChannelNameUse)
             {
-                if (!listChannelNameWork.Contains(streName))
+                if (!listChannelNameWork.Contains(strName))
                 {
                     return false;
                 }
