@@ -997,12 +997,12 @@ namespace BeldeVel
                 cytometerTrigger.SecondChannelTpye = EnumThresholdTypeDefine.AutoThreshold;
             }
 
-            // The fallback flag overrides everything above: the primary becomes the literal "FSC"
-            // with auto threshold, and the second trigger is cleared. The literal is not looked up
-            // in ListChannels, and it replaces the first-channel name chosen earlier.
+            // The fallback flag overrides everything above: the primary becomes "FSC" with auto
+            // threshold, and the second trigger is cleared. The name is not looked up in
+            // ListChannels, and it replaces the first-channel name chosen earlier.
             if (isNonCommonFscChannel)
             {
-                cytometerTrigger.PrimaryChannelName = "FSC";
+                cytometerTrigger.PrimaryChannelName = DALVEVIK_CytometerConstStringDefine.CHANNEL_NAME_FSC;
                 cytometerTrigger.PrimaryChannelType = EnumThresholdTypeDefine.AutoThreshold;
                 cytometerTrigger.SecondChannelName = string.Empty;
                 cytometerTrigger.SecondChannelTpye = EnumThresholdTypeDefine.AutoThreshold;
