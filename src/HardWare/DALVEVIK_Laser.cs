@@ -297,15 +297,13 @@ namespace BeldeVel.HardWare
         {
             List<float> listValues = new List<float>(datas.GetLength(0));
 
-            float fTmp;
             foreach ( float f in datas )
             {
-                fTmp = (float)f;
-                if ( fTmp > max )
+                if ( f > max )
                 {
                     break;
                 }
-                listValues.Add( fTmp );
+                listValues.Add( f );
             }
             return listValues.ToArray();
         }
@@ -492,7 +490,7 @@ namespace BeldeVel.HardWare
 				// For example, 15 mA between 32 (10 mA) and 48 (20 mA) gives 32 + 16 * 5 / 10 =
 				// 40. The & 0xFC then clears the low two bits, so 43 becomes 40. Values above 255
 				// are first held at 255, so 260 becomes 252. Exact table matches skip this mask.
-				nValue = (int)( nFrom + ( ( ( nTo - nFrom ) ) * ( fFrequency_mA - fLow ) / (fHigh - fLow ) ) );
+				nValue = (int)( nFrom + ( nTo - nFrom ) * ( fFrequency_mA - fLow ) / ( fHigh - fLow ) );
 				nValue = Math.Min( nValue , 0xFF ) & 0XFC; 
 			}
 			else
@@ -595,12 +593,9 @@ namespace BeldeVel.HardWare
 
 			float fRetValue = 0.0f;
 
-			float fData;
-
 			float fError;
-			foreach ( Single tmp in datas )
+			foreach ( float fData in datas )
 			{
-				fData = (float)tmp;
 				fError = Math.Abs( fData - value );
 				if ( fError < fPreValue )
 				{
@@ -614,7 +609,7 @@ namespace BeldeVel.HardWare
 
         /// <summary>
         /// Compares identity, board, the current tables, the power thresholds, the scale and the
-        /// intercept. On, PD, LaserType, PDGain, DigitalValues, the digital values, the max
+        /// intercept. On, PD, LaserType, PDGain, DigitalValues, the high and low values, the max
         /// currents and the modifier are not compared.
         /// </summary>
         public bool IsEqual( DALVEVIK_Laser laser )
