@@ -77,10 +77,9 @@ namespace BeldeVel.HardWare
             if (m_ListGainScaling == null)
             {
                 m_ListGainScaling = new List<float>();
-                foreach (int Gain in ListGain)
+                foreach (int gain in ListGain)
                 {
-                    float fGain = (float)(Gain * GainScaling);
-                    m_ListGainScaling.Add(fGain);
+                    m_ListGainScaling.Add(gain * GainScaling);
                 }
             }
         }
