@@ -83,8 +83,8 @@ namespace BeldeVel.HardWare
         #region Methods
         /// <summary>
         /// This is an overload, not an override: called through a base-typed reference it resolves
-        /// to the base Copy, and the carousel fields are skipped. The cast forces the base overload
-        /// for the shared fields.
+        /// to the base Copy, and the carousel fields are skipped. base.Copy takes the shared
+        /// fields.
         /// </summary>
         public void Copy(DALVEVIK_UniversalLoaderCarouselSetting setting)
         {
@@ -93,7 +93,7 @@ namespace BeldeVel.HardWare
                 return;
             }
 
-            base.Copy(setting as DALVEVIK_UniversalLoaderSetting);
+            base.Copy(setting);
 
             this.OriginalPosition_X = setting.OriginalPosition_X;
             this.BarCodePosition_Carousel = setting.BarCodePosition_Carousel;

@@ -94,9 +94,8 @@ namespace BeldeVel.HardWare
                 return;
             }
 
-            // The cast selects the base overload, which copies the carrier type, the use flag and
-            // the system values.
-            base.Copy(setting as DALVEVIK_UniversalLoaderSetting);
+            // The base Copy takes the carrier type, the use flag and the system values.
+            base.Copy(setting);
 
             this.m_center = setting.m_center;
 
