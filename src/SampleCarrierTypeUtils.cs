@@ -22,15 +22,15 @@ namespace BeldeVel
         /// Short names are kept separately from the long ones; for the carousel both forms are the
         /// same text, so either lookup accepts it.
         /// </summary>
-        private static readonly string CONST_PLATE_WELL_384_SHOT = "384flat";
+        private static readonly string CONST_PLATE_WELL_384_SHORT = "384flat";
 
-        private static readonly string CONST_PLATE_WELL_96_V_SHOT = "V bottom";
+        private static readonly string CONST_PLATE_WELL_96_V_SHORT = "V bottom";
 
-        private static readonly string CONST_PLATE_WELL_96_U_SHOT = "U bottom";
+        private static readonly string CONST_PLATE_WELL_96_U_SHORT = "U bottom";
 
-        private static readonly string CONST_PLATE_WELL_96_FLAT_SHOT = "flat bottom";
+        private static readonly string CONST_PLATE_WELL_96_FLAT_SHORT = "flat bottom";
 
-        private static readonly string CONST_PLATE_RACK_32_CAROUSEL_SHOT = "Carousel";
+        private static readonly string CONST_PLATE_RACK_32_CAROUSEL_SHORT = "Carousel";
 
         /// <summary>
         /// Returns the long name; End and any value outside the listed members hit no case and
@@ -112,19 +112,19 @@ namespace BeldeVel
             switch (type)
             {
                 case EnumSampleCarrierType.Plate_Well_384:
-                    result = CONST_PLATE_WELL_384_SHOT;
+                    result = CONST_PLATE_WELL_384_SHORT;
                     break;
                 case EnumSampleCarrierType.Plate_Well_96_flat:
-                    result = CONST_PLATE_WELL_96_FLAT_SHOT;
+                    result = CONST_PLATE_WELL_96_FLAT_SHORT;
                     break;
                 case EnumSampleCarrierType.Plate_Well_96_V:
-                    result = CONST_PLATE_WELL_96_V_SHOT;
+                    result = CONST_PLATE_WELL_96_V_SHORT;
                     break;
                 case EnumSampleCarrierType.Plate_Well_96_U:
-                    result = CONST_PLATE_WELL_96_U_SHOT;
+                    result = CONST_PLATE_WELL_96_U_SHORT;
                     break;
                 case EnumSampleCarrierType.Plate_Rack_32_Carousel:
-                    result = CONST_PLATE_RACK_32_CAROUSEL_SHOT;
+                    result = CONST_PLATE_RACK_32_CAROUSEL_SHORT;
                     break;
                 case EnumSampleCarrierType.None:
                     result = string.Empty;
@@ -144,21 +144,21 @@ namespace BeldeVel
 
             switch (str)
             {
-                case var s when s == CONST_PLATE_WELL_384_SHOT:
+                case var s when s == CONST_PLATE_WELL_384_SHORT:
                     result = EnumSampleCarrierType.Plate_Well_384;
                     break;
-                case var s when s == CONST_PLATE_WELL_96_FLAT_SHOT:
+                case var s when s == CONST_PLATE_WELL_96_FLAT_SHORT:
                     result = EnumSampleCarrierType.Plate_Well_96_flat;
                     break;
-                case var s when s == CONST_PLATE_WELL_96_V_SHOT:
+                case var s when s == CONST_PLATE_WELL_96_V_SHORT:
                     result = EnumSampleCarrierType.Plate_Well_96_V;
                     break;
-                case var s when s == CONST_PLATE_WELL_96_U_SHOT:
+                case var s when s == CONST_PLATE_WELL_96_U_SHORT:
                     result = EnumSampleCarrierType.Plate_Well_96_U;
                     break;
                 // Carousel is also the long name, so passing the long carousel name here still
                 // gives Plate_Rack_32_Carousel, while the other long names return None.
-                case var s when s == CONST_PLATE_RACK_32_CAROUSEL_SHOT:
+                case var s when s == CONST_PLATE_RACK_32_CAROUSEL_SHORT:
                     result = EnumSampleCarrierType.Plate_Rack_32_Carousel;
                     break;
                 default:
