@@ -45,7 +45,7 @@ namespace BeldeVel
                 }
                 else
                 {
-                    this.AcqSettingCreateDate = value.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+                    this.AcqSettingCreateDate = value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
                 }
             }
         }

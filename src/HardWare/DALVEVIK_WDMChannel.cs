@@ -138,8 +138,7 @@ namespace BeldeVel.HardWare
             // unequal to its own copy.
             if (this.HScaling != wdmChannel.HScaling)
                 return false;
-            if (this.AScaling != wdmChannel.AScaling
-                )
+            if (this.AScaling != wdmChannel.AScaling)
                 return false;
             if (this.Delay != wdmChannel.Delay)
                 return false;
