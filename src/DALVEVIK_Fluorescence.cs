@@ -26,6 +26,8 @@ namespace BeldeVel
             FluorescenceCompensate = new DALVEVIK_FluorescenceCompensate();
         }
 
+        #endregion Ctor
+
         /// <summary>
         /// Compares the name ordinally and the wavelength, then delegates to
         /// FluorescenceCompensate.IsEqual, which walks the compensation items in order.
@@ -49,7 +51,5 @@ namespace BeldeVel
 
             return true;
         }
-
-        #endregion Ctor
     }
 }

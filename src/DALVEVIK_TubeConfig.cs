@@ -31,6 +31,8 @@ namespace BeldeVel
             ListChannelName = new List<string>();
         }
 
+        #endregion Ctor
+
         /// <summary>
         /// Compares the ID, the name ordinally, and both lists element by element in order, so
         /// [1,2] and [2,1] differ. Each list's length is checked against its counterpart before the
@@ -71,7 +73,5 @@ namespace BeldeVel
 
             return true;
         }
-
-        #endregion Ctor
     }
 }
