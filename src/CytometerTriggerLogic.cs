@@ -25,7 +25,7 @@ namespace BeldeVel
         {
             // The comparison is ordinal, so names that differ only in case stay as two separate
             // channels.
-            if((string.Equals(PrimaryChannelName,SecondChannelName,StringComparison.Ordinal)))
+            if (string.Equals(PrimaryChannelName, SecondChannelName, StringComparison.Ordinal))
             {
                 SecondChannelName = "";
             }
